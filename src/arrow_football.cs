@@ -1,5 +1,9 @@
 using UnityEngine;
 
+public enum Arrow_ {next_player,back_player,next_oplayer,back_oplayer}
+public enum atn_playermation {ddefault,player_in,player_out}
+public enum atn_oplayermation {oddefault,oplayer_in,oplayer_out}
+
 [System.Serializable]
 public class arrow_football : MonoBehaviour{
  public Texture2D normal_texture;

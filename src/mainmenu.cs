@@ -51,6 +51,7 @@ public class mainmenu : MonoBehaviour
 			PlayerPrefs.SetInt("flag_oplayer_no",2);
 			PlayerPrefs.SetInt("sound",1);
 		}
+		StartCoroutine(btn_animtions());
 	}
 
 	public virtual void play_as_click()

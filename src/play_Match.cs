@@ -1,4 +1,7 @@
 using UnityEngine;
+
+public enum Statuss {Play_quick_match,Play_Status,Play_Tmatch,Play_Qmatch,Back,New_tounament}
+
 [System.Serializable]
 public class play_Match : MonoBehaviour
 {

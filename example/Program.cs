@@ -47,7 +47,7 @@ public static class Program
 	}
 
 	// The match ends: what the match's own scripts, not part of this project, store and call.
-	static void score(int player, int opponent)
+	public static void score(int player, int opponent)
 	{
 		GameObject match = GameObject.Find("match_result");
 		if (match == null)

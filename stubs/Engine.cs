@@ -52,7 +52,7 @@ namespace UnityEngine
 		// Frames until that much time has passed; game time stands still meanwhile while timeScale is 0.
 		public static void wait(float seconds)
 		{
-			for (float t = 0; t < seconds; t += 0.02f) frame();
+			for (int frames = (int)Math.Ceiling(seconds / 0.02f - 0.001f); frames > 0; frames--) frame();
 		}
 
 		// The mouse enters the object, is released on it and leaves it; then a frame.

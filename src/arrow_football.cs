@@ -51,11 +51,11 @@ public class arrow_football : MonoBehaviour{
 }
  
  public virtual void  Start (){
-  cylnder_player = GameObject.Find("model_player") as GameObject ;
-  cylnder_oplayer  = GameObject.Find("model_opponent") as GameObject ;
+  cylnder_player = GameObject.Find("model_player");
+  cylnder_oplayer  = GameObject.Find("model_opponent");
 
-  model_player  = GameObject.Find("ch_player") as GameObject ;
-  model_oplayer  = GameObject.Find("ch_oplayer") as GameObject ;
+  model_player  = GameObject.Find("ch_player");
+  model_oplayer  = GameObject.Find("ch_oplayer");
   // PlayerPrefs.GetInt returns 0 for a missing key, so on a first run both flags start at index 0.
   flag_player_no = PlayerPrefs.GetInt("flag_player_no");
   flag_oplayer_no = PlayerPrefs.GetInt("flag_oplayer_no");
@@ -131,12 +131,11 @@ public class arrow_football : MonoBehaviour{
              
              atn_player = atn_playermation.ddefault; 
             
-             float angle = 0; 
        
              // Only the y angle is replaced; x and z keep their current values.
              Quaternion myAngle = cylnder_player.transform.rotation; 
              Vector3 tempAngles = myAngle.eulerAngles; 
-             tempAngles.y = angle;          
+             tempAngles.y = 0;          
              myAngle.eulerAngles = tempAngles; 
              cylnder_player.transform.rotation = myAngle; 
             
@@ -156,11 +155,10 @@ public class arrow_football : MonoBehaviour{
              atn_player = atn_playermation.player_in; 
             
              // Faces -90 degrees for the run back in. The run out uses 90.
-             float angle1 = -90; 
            
              Quaternion myAngle1 = cylnder_player.transform.rotation; 
              Vector3 tempAngles1 = myAngle1.eulerAngles; 
-             tempAngles1.y = angle1;          
+             tempAngles1.y = -90;          
              myAngle1.eulerAngles = tempAngles1; 
              cylnder_player.transform.rotation = myAngle1; 
            
@@ -185,10 +183,9 @@ public class arrow_football : MonoBehaviour{
              
              atn_oplayer = atn_oplayermation.oddefault; 
            
-             float angle = 0; 
              Quaternion myAngle = cylnder_oplayer.transform.rotation; 
              Vector3 tempAngles = myAngle.eulerAngles; 
-             tempAngles.y = angle;          
+             tempAngles.y = 0;          
              myAngle.eulerAngles = tempAngles; 
              cylnder_oplayer.transform.rotation = myAngle; 
             
@@ -207,11 +204,10 @@ public class arrow_football : MonoBehaviour{
        
              // The opponent mirrors the player: 270 degrees on the way out, 90 on the way in, 0 at
              // rest.
-             float angle1 = 90; 
             
              Quaternion myAngle1 = cylnder_oplayer.transform.rotation; 
              Vector3 tempAngles1 = myAngle1.eulerAngles; 
-             tempAngles1.y = angle1;          
+             tempAngles1.y = 90;          
              myAngle1.eulerAngles = tempAngles1; 
              cylnder_oplayer.transform.rotation = myAngle1; 
             
@@ -350,11 +346,10 @@ public virtual void ActionUp(){
           
 			   atn_player = atn_playermation.player_out; 
          
-               float angle = 90; 
         
                Quaternion myAngle = cylnder_player.transform.rotation; 
                Vector3 tempAngles = myAngle.eulerAngles; 
-               tempAngles.y = angle;          
+               tempAngles.y = 90;          
                myAngle.eulerAngles = tempAngles; 
                cylnder_player.transform.rotation = myAngle; 
                cylnder_player.GetComponent< Animation > ().Play("out_player"); 
@@ -379,11 +374,10 @@ public virtual void ActionUp(){
              if (is_move_players == true){              
 			   atn_player = atn_playermation.player_out; 
    
-               float angle = 90; 
            
                Quaternion myAngle = cylnder_player.transform.rotation; 
                Vector3 tempAngles = myAngle.eulerAngles; 
-               tempAngles.y = angle;          
+               tempAngles.y = 90;          
                myAngle.eulerAngles = tempAngles; 
                cylnder_player.transform.rotation = myAngle; 
                cylnder_player.GetComponent< Animation > ().Play("out_player"); 
@@ -410,11 +404,10 @@ public virtual void ActionUp(){
               
 			    atn_oplayer = atn_oplayermation.oplayer_out; 
      
-                float angle = 270; 
                
                 Quaternion myAngle = cylnder_oplayer.transform.rotation; 
                 Vector3 tempAngles = myAngle.eulerAngles; 
-                tempAngles.y = angle;          
+                tempAngles.y = 270;          
                 myAngle.eulerAngles = tempAngles; 
                 cylnder_oplayer.transform.rotation = myAngle; 
                 cylnder_oplayer.GetComponent< Animation > ().Play("out_opponent"); 
@@ -441,11 +434,10 @@ public virtual void ActionUp(){
 				   
 			    atn_oplayer = atn_oplayermation.oplayer_out; 
             
-                float angle = 270; 
                 
                 Quaternion myAngle = cylnder_oplayer.transform.rotation; 
                 Vector3 tempAngles = myAngle.eulerAngles; 
-                tempAngles.y = angle;          
+                tempAngles.y = 270;          
                 myAngle.eulerAngles = tempAngles; 
                 cylnder_oplayer.transform.rotation = myAngle; 
                 cylnder_oplayer.GetComponent< Animation > ().Play("out_opponent"); 

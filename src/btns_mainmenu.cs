@@ -23,12 +23,12 @@ public class btns_mainmenu : MonoBehaviour{
 		  GetComponent< AudioSource > ().PlayOneShot(ButtonClickSound);
          
         if(IsMobile()==false)
-	       btns_gui.GetComponent< GUITexture > ().texture = btns_texture[1];
+	       btns_gui.texture = btns_texture[1];
   }
   
   public virtual void  OnMouseExit (){
   if(IsMobile()==false)
-      btns_gui.GetComponent< GUITexture > ().texture = btns_texture[0];
+      btns_gui.texture = btns_texture[0];
  }
  
  public virtual void  OnMouseUp (){
@@ -74,14 +74,14 @@ public class btns_mainmenu : MonoBehaviour{
               
                if ( PlayerPrefs.GetInt("sound")  == 1)
                 GetComponent< AudioSource > ().PlayOneShot(ButtonClickSound);
-                btns_gui.GetComponent< GUITexture > ().texture = 	btns_texture[1];						
+                btns_gui.texture = btns_texture[1];						
 							}
 				
 			if ( touch.phase == TouchPhase.Ended ) {
                    if(GetComponent< GUITexture > ().HitTest(touch.position)){                                 
                      btns_action();                   
                   }
-                  btns_gui.GetComponent< GUITexture > ().texture = btns_texture[0];						
+                  btns_gui.texture = btns_texture[0];						
                   }
                 }
 			    }

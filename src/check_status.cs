@@ -14,17 +14,15 @@ public class check_status : MonoBehaviour
 		// A missing key reads as 0, so on first run the stage with status 0 is highlighted.
 		if(status == PlayerPrefs.GetInt("tounament_status"))
 		{	
-			int fullAlpha = 1;
 			Color activeColor = GetComponent<GUITexture>().color;
-			activeColor.a = fullAlpha;
+			activeColor.a = 1;
 			GetComponent<GUITexture>().color = activeColor;
 		}
 		else
 		{
 			// Every other stage is dimmed to 20% opacity.
-			float dimAlpha = 0.2f;
 			Color dimColor = GetComponent<GUITexture>().color;
-			dimColor.a = dimAlpha ;
+			dimColor.a = 0.2f;
 			GetComponent<GUITexture>().color = dimColor;
 		}
 		

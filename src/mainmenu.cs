@@ -203,12 +203,9 @@ public class mainmenu : MonoBehaviour
 	 {
 	 	if(btn == Status.Quick_Match || btn == Status.Tournament || btn == Status.Setting)
 		{
-			GameObject.Find("mainmenu/abtn_QuickPlay").
-				gameObject.GetComponent<Animation>().Play("in_quickplay");
-			GameObject.Find("mainmenu/abtn_tournament").
-				gameObject.GetComponent<Animation>().Play("in_tournament");
-			GameObject.Find("mainmenu/abtn_setting").
-				gameObject.GetComponent<Animation>().Play("in_setting");
+			GameObject.Find("mainmenu/abtn_QuickPlay").GetComponent<Animation>().Play("in_quickplay");
+			GameObject.Find("mainmenu/abtn_tournament").GetComponent<Animation>().Play("in_tournament");
+			GameObject.Find("mainmenu/abtn_setting").GetComponent<Animation>().Play("in_setting");
 			
 			// The swipe sounds follow the three slide-in animations at 0.3 s, 0.7 s and 1.0 s.
 			if(PlayerPrefs.GetInt("sound")==1)

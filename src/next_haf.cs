@@ -55,7 +55,6 @@ public class next_haf : MonoBehaviour
 	
 	public virtual void manage_window()
 	{
-		bool player_is_winer = true;
 		if(PlayerPrefs.GetInt("is_Quickmatch")==1)
 		{
 			gameover_window.active = true;
@@ -66,7 +65,7 @@ public class next_haf : MonoBehaviour
 		{
 			// Tournament stages run from 0. A win at stage 0, 1 or 2 advances the stage, and a win
 			// at stage 3 or higher ends the tournament and clears the drawn teams.
-			if(is_player_winer == player_is_winer)
+			if(is_player_winer)
 			{
 				print("Player Winner");
 				if(PlayerPrefs.GetInt("tounament_status") <= 2)

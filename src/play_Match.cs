@@ -69,11 +69,11 @@ public class play_Match : MonoBehaviour
 		}
 		
 		//set random
-		Debug.Log((("  p1="+group_t1+"  p2="+group_t2+"  p3="+group_t3+"  p4="+group_t4+"  "+flag_player_no)));
-		PlayerPrefs.SetInt(("group_t_"+0.ToString()),group_t1);
-		PlayerPrefs.SetInt(("group_t_"+1.ToString()),group_t2);
-		PlayerPrefs.SetInt(("group_t_"+2.ToString()),group_t3);
-		PlayerPrefs.SetInt(("group_t_"+3.ToString()),group_t4);
+		Debug.Log("  p1="+group_t1+"  p2="+group_t2+"  p3="+group_t3+"  p4="+group_t4+"  "+flag_player_no);
+		PlayerPrefs.SetInt("group_t_0",group_t1);
+		PlayerPrefs.SetInt("group_t_1",group_t2);
+		PlayerPrefs.SetInt("group_t_2",group_t3);
+		PlayerPrefs.SetInt("group_t_3",group_t4);
 		// This flag sends the main menu's tournament buttons to tounament_2. The stage restarts at
 		// 0.
 		PlayerPrefs.SetInt("is_tounament_team_set",1);

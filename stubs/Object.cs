@@ -38,8 +38,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
-
 		public bool activeInHierarchy
 		{
 			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }

@@ -86,9 +86,9 @@ public static class scenes
 		Renderer player_kit = ch_player.AddComponent<Renderer>(), opponent_kit = ch_oplayer.AddComponent<Renderer>();
 		GUITexture player_flag = obj("flag_player").AddComponent<GUITexture>(), opponent_flag = obj("flag_opponent").AddComponent<GUITexture>();
 		AudioSource sound = player.AddComponent<AudioSource>(), music = opponent.AddComponent<AudioSource>();
-		foreach (Arrow_ a in Enum.GetValues(typeof(Arrow_)))
+		foreach (arrow a in Enum.GetValues(typeof(arrow)))
 		{
-			bool own = a == Arrow_.next_player || a == Arrow_.back_player;
+			bool own = a == arrow.next_player || a == arrow.back_player;
 			if (tournament && !own) continue;
 			arrow_football b = button<arrow_football>(a.ToString());
 			b.btn = a;
@@ -105,8 +105,8 @@ public static class scenes
 			b.btn_sound = sound;
 			b.as_Music = music;
 		}
-		if (tournament) play_buttons(Statuss.Play_Status, Statuss.Back);
-		else play_buttons(Statuss.Play_quick_match, Statuss.Play_Qmatch, Statuss.Back);
+		if (tournament) play_buttons(play_status.Play_Status, play_status.Back);
+		else play_buttons(play_status.Play_quick_match, play_status.Play_Qmatch, play_status.Back);
 	}
 
 	static void stages()
@@ -117,14 +117,14 @@ public static class scenes
 			icon.AddComponent<GUITexture>();
 			icon.AddComponent<check_status>().status = i;
 		}
-		play_buttons(Statuss.Play_Tmatch, Statuss.New_tounament, Statuss.Back);
+		play_buttons(play_status.Play_Tmatch, play_status.New_tounament, play_status.Back);
 	}
 
-	static void play_buttons(params Statuss[] kinds)
+	static void play_buttons(params play_status[] kinds)
 	{
 		GameObject loading = obj("loading_window", null, false);
 		AudioSource sound = loading.AddComponent<AudioSource>();
-		foreach (Statuss s in kinds)
+		foreach (play_status s in kinds)
 		{
 			play_Match b = button<play_Match>(s.ToString());
 			b.btn = s;
@@ -142,18 +142,18 @@ public static class scenes
 		GameObject paused = obj("pause_window", null, false), over = obj("gameover_window", null, false);
 		AudioSource sound = paused.AddComponent<AudioSource>(), music = over.AddComponent<AudioSource>();
 		next_haf result = obj("match_result").AddComponent<next_haf>();
-		foreach (statuss s in Enum.GetValues(typeof(statuss)))
+		foreach (pause_status s in Enum.GetValues(typeof(pause_status)))
 		{
-			bool on_over = s == statuss.Next || s == statuss.Replay;
-			pause b = button<pause>(s.ToString(), s == statuss.Pause ? null : on_over ? over : paused);
+			bool on_over = s == pause_status.Next || s == pause_status.Replay;
+			pause b = button<pause>(s.ToString(), s == pause_status.Pause ? null : on_over ? over : paused);
 			b.btn = s;
 			b.window_owned = paused;
 			b.btn_sound = sound;
 			b.as_Music = music;
 			b.normal_texture = normal;
 			b.selectr_texture = pressed;
-			if (s == statuss.Next) result.next_btn = b.gameObject;
-			if (s == statuss.Replay) result.replay_btn = b.gameObject;
+			if (s == pause_status.Next) result.next_btn = b.gameObject;
+			if (s == pause_status.Replay) result.replay_btn = b.gameObject;
 		}
 		result.gameover_window = over;
 		result.flag_player = obj("flag_player").AddComponent<GUITexture>();

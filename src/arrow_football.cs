@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public enum Arrow_ {next_player,back_player,next_oplayer,back_oplayer}
-public enum atn_playermation {ddefault,player_in,player_out}
-public enum atn_oplayermation {oddefault,oplayer_in,oplayer_out}
+public enum arrow {next_player,back_player,next_oplayer,back_oplayer}
+public enum player_animation {ddefault,player_in,player_out}
+public enum oplayer_animation {oddefault,oplayer_in,oplayer_out}
 
 [System.Serializable]
 public class arrow_football : MonoBehaviour{
@@ -10,15 +10,15 @@ public class arrow_football : MonoBehaviour{
  public Texture2D selectr_texture;
  public AudioSource btn_sound;
  public AudioSource as_Music;
- public Arrow_ btn = Arrow_.next_player;
+ public arrow btn = arrow.next_player;
  [System.NonSerialized]
  public static int  flag_player_no;
  [System.NonSerialized]
  public static int  flag_oplayer_no;
  public GUITexture gui_Flag;
  public Texture2D[] tex_Flag;
- private atn_playermation atn_player = atn_playermation.ddefault;
- private atn_oplayermation atn_oplayer = atn_oplayermation.oddefault;
+ private player_animation atn_player = player_animation.ddefault;
+ private oplayer_animation atn_oplayer = oplayer_animation.oddefault;
  public Renderer player_rendr;
  public Renderer oplayer_rendr;
  public Texture[] players_tex;  
@@ -75,12 +75,12 @@ public class arrow_football : MonoBehaviour{
         setRandomTexture (flag_oplayer_no,oplayer_rendr);
         // Only the opponent arrow shows the opponent flag. The tournament branch leaves gui_Flag
         // alone for it.
-        if(btn==Arrow_.next_oplayer)
+        if(btn==arrow.next_oplayer)
              gui_Flag.texture =tex_Flag[flag_oplayer_no];
   }
 
 // if its a select player menu
-       if(btn==Arrow_.next_player)
+       if(btn==arrow.next_player)
        {
        gui_Flag.texture =tex_Flag[flag_player_no];     
         if (PlayerPrefs.GetInt("sound") ==1)        
@@ -120,16 +120,16 @@ public class arrow_football : MonoBehaviour{
   
   switch(atn_player){
 	  
-     case atn_playermation.ddefault:
+     case player_animation.ddefault:
       break;
       
-     case atn_playermation.player_in:
+     case player_animation.player_in:
         
            // Runs once the run-in clip has finished: clears the busy state so ActionUp accepts
            // input again, faces the cylinder to 0 degrees and plays the idle clip.
            if(cylnder_player.GetComponent< Animation > ().IsPlaying("in_player") == false){
              
-             atn_player = atn_playermation.ddefault; 
+             atn_player = player_animation.ddefault; 
             
        
              // Only the y angle is replaced; x and z keep their current values.
@@ -144,7 +144,7 @@ public class arrow_football : MonoBehaviour{
            } 	
       break;
       
-            case atn_playermation.player_out:
+            case player_animation.player_out:
       
       // The kit is swapped only after the run-out clip ends, so the change happens off screen.
       // flag_player_no was already stepped in ActionUp.
@@ -152,7 +152,7 @@ public class arrow_football : MonoBehaviour{
         
              player_rendr.material.mainTexture = players_tex[flag_player_no];
             
-             atn_player = atn_playermation.player_in; 
+             atn_player = player_animation.player_in; 
             
              // Faces -90 degrees for the run back in. The run out uses 90.
            
@@ -174,14 +174,14 @@ public class arrow_football : MonoBehaviour{
   
  switch(atn_oplayer){
 	  
-     case atn_oplayermation.oddefault:
+     case oplayer_animation.oddefault:
       break;
       
-     case atn_oplayermation.oplayer_in:
+     case oplayer_animation.oplayer_in:
         
            if(cylnder_oplayer.GetComponent< Animation > ().IsPlaying("in_opponent") == false){
              
-             atn_oplayer = atn_oplayermation.oddefault; 
+             atn_oplayer = oplayer_animation.oddefault; 
            
              Quaternion myAngle = cylnder_oplayer.transform.rotation; 
              Vector3 tempAngles = myAngle.eulerAngles; 
@@ -194,13 +194,13 @@ public class arrow_football : MonoBehaviour{
            } 	
       break;
       
-      case atn_oplayermation.oplayer_out:
+      case oplayer_animation.oplayer_out:
       
       if(cylnder_oplayer.GetComponent< Animation > ().IsPlaying("out_opponent") == false){
          
              oplayer_rendr.material.mainTexture = players_tex[flag_oplayer_no];        
         
-             atn_oplayer = atn_oplayermation.oplayer_in; 
+             atn_oplayer = oplayer_animation.oplayer_in; 
        
              // The opponent mirrors the player: 270 degrees on the way out, 90 on the way in, 0 at
              // rest.
@@ -220,7 +220,7 @@ public class arrow_football : MonoBehaviour{
   }	
   
 //show esc if back to main menu if  player in player selection 
-	if(btn == Arrow_.next_player){
+	if(btn == arrow.next_player){
      // The back-to-menu key is checked only on Android and only by the player's next arrow. Other
      // arrows ignore it.
      if (IsMobile())
@@ -335,16 +335,16 @@ gui_Flag.texture =tex_Flag[flag_oplayer_no];
 /// </summary>
 public virtual void ActionUp(){
 		switch(btn){			
-			case Arrow_.next_player:	
+			case arrow.next_player:	
             
-            if(atn_player == atn_playermation.ddefault){
+            if(atn_player == player_animation.ddefault){
               if (flag_player_no < tex_Flag.Length-1)
             {							
 			 // When animated, the new kit comes from players_tex once the run-out ends. Without
 			 // animation, a random white or black kit is applied at once.
 			 if (is_move_players == true){ 
           
-			   atn_player = atn_playermation.player_out; 
+			   atn_player = player_animation.player_out; 
          
         
                Quaternion myAngle = cylnder_player.transform.rotation; 
@@ -367,12 +367,12 @@ public virtual void ActionUp(){
          }                          
 			break;
 			  			  
-			case Arrow_.back_player:	
+			case arrow.back_player:	
             	
-              if(atn_player == atn_playermation.ddefault){
+              if(atn_player == player_animation.ddefault){
                  if (flag_player_no > 0){	
              if (is_move_players == true){              
-			   atn_player = atn_playermation.player_out; 
+			   atn_player = player_animation.player_out; 
    
            
                Quaternion myAngle = cylnder_player.transform.rotation; 
@@ -394,15 +394,15 @@ public virtual void ActionUp(){
         }                                         
 			break;			
 			
-			case Arrow_.next_oplayer:	
+			case arrow.next_oplayer:	
             	   
              	
-             if(atn_oplayer == atn_oplayermation.oddefault){
+             if(atn_oplayer == oplayer_animation.oddefault){
              if (flag_oplayer_no < tex_Flag.Length-1)
 			  {
 				if (is_move_players == true){
               
-			    atn_oplayer = atn_oplayermation.oplayer_out; 
+			    atn_oplayer = oplayer_animation.oplayer_out; 
      
                
                 Quaternion myAngle = cylnder_oplayer.transform.rotation; 
@@ -425,14 +425,14 @@ public virtual void ActionUp(){
             }                    
 			break;
 			
-			case Arrow_.back_oplayer:	
+			case arrow.back_oplayer:	
 			
-             if(atn_oplayer == atn_oplayermation.oddefault){
+             if(atn_oplayer == oplayer_animation.oddefault){
 			 if (flag_oplayer_no > 0)
 			  {
 				if (is_move_players == true){
 				   
-			    atn_oplayer = atn_oplayermation.oplayer_out; 
+			    atn_oplayer = oplayer_animation.oplayer_out; 
             
                 
                 Quaternion myAngle = cylnder_oplayer.transform.rotation; 

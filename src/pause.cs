@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public enum statuss{Resume,Pause,Mainmenu,Next,Next_half,Replay}
+public enum pause_status{Resume,Pause,Mainmenu,Next,Next_half,Replay}
 
 [System.Serializable]
 public class pause : MonoBehaviour
@@ -10,7 +10,7 @@ public class pause : MonoBehaviour
 	
 	public AudioSource btn_sound;
 	public AudioSource as_Music; 
-	public statuss btn = statuss.Resume;
+	public pause_status btn = pause_status.Resume;
 	
 	public GameObject window_owned;
 	private GameObject adsObj;
@@ -20,7 +20,7 @@ public class pause : MonoBehaviour
 		adsObj = GameObject.FindWithTag("Ads");
 		//end Get Ads
 		
-		if(btn == statuss.Pause)
+		if(btn == pause_status.Pause)
 		{
 			if(PlayerPrefs.GetInt("sound")==1)
 				as_Music.Play();
@@ -83,12 +83,12 @@ public class pause : MonoBehaviour
 		{
 			// Every action that leaves the paused state sets timeScale back to 1, because it
 			// persists across scene loads.
-			case statuss.Resume:
+			case pause_status.Resume:
 				Time.timeScale = 1;
 				window_owned.active = false;
 			break;
 			
-			case statuss.Pause:
+			case pause_status.Pause:
 				// Pausing is ignored once the game is over. A timeScale of 0 freezes all scaled
 				// time.
 				if(PlayerPrefs.GetInt("is_game_over")==0)
@@ -99,7 +99,7 @@ public class pause : MonoBehaviour
 				}
 			break;
 			
-			case statuss.Mainmenu : 
+			case pause_status.Mainmenu : 
 				// Requires the Ads-tagged object created by the main menu. Without it, adsObj is
 				// null here.
 				adsObj.SendMessage("showAdInit");
@@ -108,14 +108,14 @@ public class pause : MonoBehaviour
 				Application.LoadLevel("mainmenu");
 			break;
 			
-			case statuss.Next:
+			case pause_status.Next:
 				Time.timeScale = 1;
 				PlayerPrefs.SetInt("is_match_start",1);
 				Application.LoadLevel("mainmenu");
 				
 			break;
 			
-			case statuss.Next_half:
+			case pause_status.Next_half:
 				
 				PlayerPrefs.SetInt("is_game_over",0);
 				Time.timeScale = 1;
@@ -126,7 +126,7 @@ public class pause : MonoBehaviour
 				
 			break;
 			
-			case statuss.Replay:
+			case pause_status.Replay:
 				// A quick-match replay reloads the match. A tournament replay returns to team
 				// selection in tounament_1.
 				if(PlayerPrefs.GetInt("is_Quickmatch")== 1)

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public enum Statuss {Play_quick_match,Play_Status,Play_Tmatch,Play_Qmatch,Back,New_tounament}
+public enum play_status {Play_quick_match,Play_Status,Play_Tmatch,Play_Qmatch,Back,New_tounament}
 
 [System.Serializable]
 public class play_Match : MonoBehaviour
@@ -9,7 +9,7 @@ public class play_Match : MonoBehaviour
 	public Texture2D selectr_texture;
 	
 	public AudioSource btn_sound;
-	public Statuss btn = Statuss.Play_quick_match;
+	public play_status btn = play_status.Play_quick_match;
 	
 	 public GameObject Loaing_window;
 	 private GameObject adsObj;
@@ -109,7 +109,7 @@ public class play_Match : MonoBehaviour
 		}
 		
 		// Only the Play_quick_match instance handles Escape, so the back key quits once per scene.
-		if(btn == Statuss.Play_quick_match)
+		if(btn == play_status.Play_quick_match)
 		{
 			if(Input.GetKeyDown(KeyCode.Escape))
 				Application.Quit();
@@ -141,13 +141,13 @@ public class play_Match : MonoBehaviour
 	 {
 		switch(btn)
 		{
-			case Statuss.Play_quick_match:
+			case play_status.Play_quick_match:
 				Loaing_window.active = true;
 				Application.LoadLevel("Basket_Match");
 				PlayerPrefs.SetInt("is_match_start",1);
 			break;
 			
-			case Statuss.Play_Status:
+			case play_status.Play_Status:
 				// The teams are drawn before tounament_2 loads, so that scene finds group_t_0 to
 				// group_t_3 already set.
 				adsObj.SendMessage("showAdInit");
@@ -156,26 +156,26 @@ public class play_Match : MonoBehaviour
 				Application.LoadLevel("tounament_2");
 			break;
 			
-			case Statuss.Play_Tmatch:
+			case play_status.Play_Tmatch:
 				Loaing_window.active = true;
 				PlayerPrefs.SetInt("is_tournament",2);
 				PlayerPrefs.SetInt("is_match_start",1);
 				Application.LoadLevel("Basket_Match");
 			break;
 			
-			case Statuss.Play_Qmatch:
+			case play_status.Play_Qmatch:
 				Loaing_window.active = true;
 				PlayerPrefs.SetInt("is_tournament",0);
 				PlayerPrefs.SetInt("is_match_start",1);
 				Application.LoadLevel("Basket_Match");
 			break;
 			
-			case Statuss.Back : 
+			case play_status.Back : 
 				Loaing_window.active = true;
 				Application.LoadLevel("mainmenu");
 			break;
 			
-			case Statuss.New_tounament:
+			case play_status.New_tounament:
 				// Clearing both keys sends the player back to team selection, and the main menu
 				// also routes to tounament_1 until a new draw.
 				PlayerPrefs.SetInt("is_tounament_team_set",0);

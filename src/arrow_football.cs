@@ -26,7 +26,6 @@ public class arrow_football : MonoBehaviour{
  public Texture[] uniformBlack;
  public bool is_tounament;
  public bool is_move_players = true;
- private int abc;
  
  public GUITexture arrow_back;
  public GUITexture arrow_next;
@@ -462,8 +461,4 @@ public virtual void ActionUp(){
  public virtual bool  IsMobile (){
               return Application.platform == RuntimePlatform.Android;
  }
- 
- public virtual void  Main (){
- }
- 
 }

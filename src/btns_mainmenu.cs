@@ -96,8 +96,4 @@ public class btns_mainmenu : MonoBehaviour{
  public virtual bool  IsMobile (){
               return Application.platform == RuntimePlatform.Android;
  }
- 
- public virtual void  Main (){
- }
- 
 }

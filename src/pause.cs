@@ -95,7 +95,6 @@ public class pause : MonoBehaviour
 				{
 					window_owned.active = true;
 					Time.timeScale = 0;
-					window_owned.active = true;
 				}
 			break;
 			

@@ -326,11 +326,11 @@ public class jobs
 		Assert.True(Engine.quit);
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		load("Quickplay");
-		GameObject arrow = GameObject.Find("next_oplayer");
-		arrow.SendMessage("OnMouseEnter");
-		Assert.Equal(("pressed", 1.2f), (texture("next_oplayer"), arrow.transform.localScale.x));
-		arrow.SendMessage("OnMouseExit");
-		Assert.Equal(("normal", 1.1f), (texture("next_oplayer"), arrow.transform.localScale.x));
+		GameObject opponent_arrow = GameObject.Find("next_oplayer");
+		opponent_arrow.SendMessage("OnMouseEnter");
+		Assert.Equal(("pressed", 1.2f), (texture("next_oplayer"), opponent_arrow.transform.localScale.x));
+		opponent_arrow.SendMessage("OnMouseExit");
+		Assert.Equal(("normal", 1.1f), (texture("next_oplayer"), opponent_arrow.transform.localScale.x));
 	}
 
 	[Fact]
